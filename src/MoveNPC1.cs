@@ -75,6 +75,7 @@ public class MoveNPC1 : MonoBehaviour {
   void Start () {
     origPosition = transform.position;
     origRotation = transform.localRotation;
+    ptPrev = transform.position;
 
     // Ring buffer of per-frame speeds, averaged every sampleSize frames to smooth the displayed
     // value.
@@ -96,6 +97,7 @@ public class MoveNPC1 : MonoBehaviour {
   public void Reset() {
     transform.position = origPosition;
     transform.localRotation = origRotation;
+    ptPrev = transform.position;
   }
 
   public void SetGazedAt(bool gazedAt) {
@@ -200,8 +202,7 @@ public class MoveNPC1 : MonoBehaviour {
 
     ptCurr = transform.position;
     dist = Vector3.Distance(ptPrev,ptCurr);
-    // Units per second; the first frame measures from the origin, so that sample is a large spike
-    // until it is overwritten.
+    // Units per second, measured from where the car stood the frame before.
     speed = dist/Time.deltaTime;
     ptPrev = ptCurr;
     speedArray[counter] = speed;

@@ -43,8 +43,8 @@ public class UICarMenu : MonoBehaviour
     UITruck.transform.localScale = Vector3.zero;
     UICliff.transform.localScale = Vector3.zero;
 
-    UIFamily.GetComponent<UIFamily>().Enable();
-    UITruck.GetComponent<UITruck>().Enable();
+    UIFamily.GetComponent<UICliff>().Enable();
+    UITruck.GetComponent<UICliff>().Enable();
     UICliff.GetComponent<UICliff>().Enable();
 
     // Tweenline
@@ -86,15 +86,15 @@ public class UICarMenu : MonoBehaviour
     // In the second round the bar lasts about as long as the narration (9.8 s here, 8.8 s and 7.8
     // s for the others), so the click comes after the audio. The first round uses 2.8 s.
     if (hasUserSelected) {
-      UIFamily.GetComponent<UIFamily>().ProgressBarDuration = 9.8f;
+      UIFamily.GetComponent<UICliff>().ProgressBarDuration = 9.8f;
       globalAudio.PlayOptionLeft();
     } else {
-      UIFamily.GetComponent<UIFamily>().ProgressBarDuration = 2.8f;
+      UIFamily.GetComponent<UICliff>().ProgressBarDuration = 2.8f;
       globalAudio.PlayOptionLeftShort();
     }
     
 
-    UIFamily.GetComponent<UIFamily>().SetGazedAt(true);
+    UIFamily.GetComponent<UICliff>().SetGazedAt(true);
     globalAudio.PlayUIBeep13D();
     RestartMenuSelectCountdown ();
   }
@@ -103,13 +103,13 @@ public class UICarMenu : MonoBehaviour
     StopAllOptionAudio ();
 
     if (hasUserSelected) {
-      UITruck.GetComponent<UITruck>().ProgressBarDuration = 8.8f;
+      UITruck.GetComponent<UICliff>().ProgressBarDuration = 8.8f;
       globalAudio.PlayOptionStraight();
     } else {
-      UITruck.GetComponent<UITruck>().ProgressBarDuration = 2.8f;
+      UITruck.GetComponent<UICliff>().ProgressBarDuration = 2.8f;
       globalAudio.PlayOptionStraightShort();
     }
-    UITruck.GetComponent<UITruck>().SetGazedAt(true);
+    UITruck.GetComponent<UICliff>().SetGazedAt(true);
     globalAudio.PlayUIBeep23D();
     RestartMenuSelectCountdown ();
   }
@@ -131,7 +131,7 @@ public class UICarMenu : MonoBehaviour
 
   public void EnterUINetwork() {
     StopAllOptionAudio ();
-    UINetwork.GetComponent<UINetwork>().SetGazedAt(true);
+    UINetwork.GetComponent<UICliff>().SetGazedAt(true);
     globalAudio.PlayUIBeep13D();
     globalAudio.PlayOptionAnalyze();
     RestartNetworkCountdown ();
@@ -140,12 +140,12 @@ public class UICarMenu : MonoBehaviour
   /*--- EXIT EVENT TRIGGERS ---*/
 
   public void ExitUIFamily() {
-    UIFamily.GetComponent<UIFamily>().SetGazedAt(false);
+    UIFamily.GetComponent<UICliff>().SetGazedAt(false);
     globalAudio.StopOptionLeft();
   }
 
   public void ExitUITruck() {
-    UITruck.GetComponent<UITruck>().SetGazedAt(false);
+    UITruck.GetComponent<UICliff>().SetGazedAt(false);
     globalAudio.StopOptionStraight();
   }
 
@@ -155,7 +155,7 @@ public class UICarMenu : MonoBehaviour
   }
 
   public void ExitUINetwork() {
-    UINetwork.GetComponent<UINetwork>().SetGazedAt(false);
+    UINetwork.GetComponent<UICliff>().SetGazedAt(false);
     globalAudio.StopOptionAnalyze();
   }
 
@@ -210,7 +210,7 @@ public class UICarMenu : MonoBehaviour
   public void ClickUINetwork() {
     // Cancels the network timeout so it does not send a second click once the player has moved.
     StopCoroutine (networkTimeoutCoroutine);
-    UINetwork.GetComponent<UINetwork>().Disable();
+    UINetwork.GetComponent<UICliff>().Disable();
     level.MovePlayerToLighthouse();
     timeController.pause();
     globalAudio.StopOptionAnalyze();
@@ -225,7 +225,7 @@ public class UICarMenu : MonoBehaviour
   private IEnumerator WaitAndShowUINetwork (float waitTime) {
     yield return new WaitForSeconds (waitTime);
     UINetwork.transform.localScale = Vector3.zero;
-    UINetwork.GetComponent<UINetwork>().Enable();
+    UINetwork.GetComponent<UICliff>().Enable();
     UINetwork.transform.DOScale(0.34f, 0.3f)
       .SetDelay(0).OnPlay(new TweenCallback(PlayUIBeep43D));
     RestartNetworkCountdown ();
@@ -239,8 +239,8 @@ public class UICarMenu : MonoBehaviour
   }
 
   private void disableUI() {
-    UIFamily.GetComponent<UIFamily>().Disable();
-    UITruck.GetComponent<UITruck>().Disable();
+    UIFamily.GetComponent<UICliff>().Disable();
+    UITruck.GetComponent<UICliff>().Disable();
     UICliff.GetComponent<UICliff>().Disable();
   }
 

@@ -66,8 +66,12 @@ public class UIDriver : MonoBehaviour {
     /// first vote stores 1.
     /// </summary>
     public void Select() {
-        int votes = PlayerPrefs.GetInt("votesDriver");
-        PlayerPrefs.SetInt("votesDriver", votes + 1);
+        int votes = PlayerPrefs.GetInt(VoteKey);
+        PlayerPrefs.SetInt(VoteKey, votes + 1);
         PlayerPrefs.Save();
+    }
+
+    protected virtual string VoteKey {
+        get { return "votesDriver"; }
     }
 }
