@@ -95,6 +95,7 @@ public class MoveNPC1 : MonoBehaviour {
   }
 
   public void Reset() {
+    pathTween.Kill();
     transform.position = origPosition;
     transform.localRotation = origRotation;
     ptPrev = transform.position;

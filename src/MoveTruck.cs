@@ -16,6 +16,7 @@ public class MoveTruck : MonoBehaviour {
   Quaternion origRotation;
   Rigidbody rb;
   Tween pathTween;
+  Tween blastRadiusTween;
   Timeline chronosTimeline;
   Vector3[] waypoints =  {
     new Vector3(148.0f, -17.32f, -60.6f),
@@ -52,6 +53,7 @@ public class MoveTruck : MonoBehaviour {
   }
 
   public void Reset() {
+    pathTween.Kill();
     transform.position = origPosition;
     transform.localRotation = origRotation;
     DisablePhysics();
@@ -65,10 +67,11 @@ public class MoveTruck : MonoBehaviour {
 
   public void ShowBlastRadius() {
     // Grows to scale 3 over 20 s, slow at first.
-    blastRadius.transform.DOScale (3, 20).SetEase(Ease.InSine);
+    blastRadiusTween = blastRadius.transform.DOScale (3, 20).SetEase(Ease.InSine);
   }
 
   public void HideBlastRadius() {
+    blastRadiusTween.Kill();
     blastRadius.transform.localScale = new Vector3(0,0,0);
   }
 

@@ -37,6 +37,9 @@ public class UICliffHeight : MonoBehaviour {
     }
 
     public void Reset() {
+        if (waitAndPlayAnimationCoroutine != null) {
+            StopCoroutine(waitAndPlayAnimationCoroutine);
+        }
         mc.setAnimationWrapMode( GAFWrapMode.Once );
         // Rewinding to frame 1 here lets the next PlayAnimation replay the clip from the start.
         mc.gotoAndStop (1);

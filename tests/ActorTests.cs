@@ -31,6 +31,16 @@ public class ActorTests : SceneTest {
     Scene.Send("Truck", "Reset", null);
     Near(start, Position("Truck"));
     Assert.True(Get<Rigidbody>("Truck").isKinematic);
+
+    Scene.Send("Truck", "StartTruck", null);
+    Scene.Wait(45);
+    Scene.Send("Truck", "ShowBlastRadius", null);
+    Scene.Wait(5);
+    Scene.Send("Truck", "Reset", null);
+    Scene.Wait(32);
+    Near(start, Position("Truck"));
+    Assert.True(Get<Rigidbody>("Truck").isKinematic);
+    Assert.Equal(Vector3.zero, Get<Transform>("TruckBlastRadius").localScale);
   }
 
   [Fact]

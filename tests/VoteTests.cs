@@ -64,6 +64,7 @@ public class VoteTests : SceneTest {
   public void RestartOrNfbHeldResetsTheWorldAndStartsTheLevelAgain() {
     Vector3 start = Position("Player");
     Vector3 trainStart = Position("CarTrain");
+    Vector3 npcStart = Position("NPC1");
     Scene.Wait(3.5f);
     Scene.Send("LevelController", "MovePlayerToLighthouse", null);
     Scene.Send("TimeController", "pause", null);
@@ -77,6 +78,7 @@ public class VoteTests : SceneTest {
     Near(trainStart, Position("CarTrain"));
     Scene.Wait(3.5f);
     Assert.NotEqual(trainStart, Position("CarTrain"));
+    Near(npcStart, Position("NPC1"));
 
     GameObject.Find("UIRestart").SetActive(true);
     Scene.Send("LevelController", "MovePlayerToLighthouse", null);
