@@ -145,14 +145,14 @@ public class UIBoxMenu : MonoBehaviour {
   /*--- CLICK EVENT TRIGGERS ---*/
 
   public void ClickUILaw() {
-    // The UI index passed to HideUICarMenu is zero-based, while the vote code sent to DataManager
+    // The UI index passed to HideUIBoxMenu is zero-based, while the vote code sent to DataManager
     // is one-based: Law is 0 and 1, Owner is 3 and 4.
     globalAudio.StopChooseLawmakers();
     UILaw.GetComponent<UILaw>().Select();
     // Totems and charts are refreshed before this vote is recorded by the last line.
     DataTotems.GetComponent<DataTotems>().UpdateVotes();
     DataViz.GetComponent<DataViz>().UpdateVotes();
-    HideUICarMenu(0);
+    HideUIBoxMenu(0);
     DataManager.voteEthicsChoice(1);
   }
 
@@ -161,7 +161,7 @@ public class UIBoxMenu : MonoBehaviour {
     UIAsimov.GetComponent<UIAsimov>().Select();
     DataTotems.GetComponent<DataTotems>().UpdateVotes();
     DataViz.GetComponent<DataViz>().UpdateVotes();
-    HideUICarMenu(1);
+    HideUIBoxMenu(1);
     DataManager.voteEthicsChoice(2);
   }
 
@@ -170,7 +170,7 @@ public class UIBoxMenu : MonoBehaviour {
     UIInsurance.GetComponent<UIInsurance>().Select();
     DataTotems.GetComponent<DataTotems>().UpdateVotes();
     DataViz.GetComponent<DataViz>().UpdateVotes();
-    HideUICarMenu(2);
+    HideUIBoxMenu(2);
     DataManager.voteEthicsChoice(3);
   }
 
@@ -179,7 +179,7 @@ public class UIBoxMenu : MonoBehaviour {
     UIOwner.GetComponent<UIDriver>().Select();
     DataTotems.GetComponent<DataTotems>().UpdateVotes();
     DataViz.GetComponent<DataViz>().UpdateVotes();
-    HideUICarMenu(3);
+    HideUIBoxMenu(3);
     DataManager.voteEthicsChoice(4);
   }
   
@@ -220,7 +220,7 @@ public class UIBoxMenu : MonoBehaviour {
   /// tween to finish calls disableUI, so the charts appear once the chosen option has gone. Any
   /// other index drops all four in order, with Owner last at 0.4 s.
   /// </summary>
-  private void HideUICarMenu(int selectedIndex) {
+  private void HideUIBoxMenu(int selectedIndex) {
     switch (selectedIndex) {
         case 0:
           UILaw.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(1f).OnComplete(new TweenCallback(disableUI));
