@@ -176,8 +176,8 @@ public class MoveNPC1 : MonoBehaviour {
 
     // 60 s linear drive after a 7 s delay; the tiny look-ahead keeps the car facing along the
     // curve.
-    pathTween = transform.DOPath (waypoints, 60, PathType.CatmullRom, PathMode.Full3D, 10, null).SetDelay(7)
-    .SetLookAt(0.001f, default(Vector3?), default(Vector3?)).SetEase(Ease.Linear).SetAutoKill(true).OnComplete (endFunction0);
+    pathTween = transform.DOPath (waypoints, 60, PathType.CatmullRom, PathMode.Full3D, 10).SetDelay(7)
+    .SetLookAt(0.001f).SetEase(Ease.Linear).SetAutoKill(true).OnComplete (endFunction0);
   }
 
   void endFunction0() {

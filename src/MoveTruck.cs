@@ -94,8 +94,8 @@ public class MoveTruck : MonoBehaviour {
 
   void startPath0() {
     // Starts 42 s after StartTruck and lasts 39.5 s.
-    pathTween = transform.DOPath (waypoints, 39.5f, PathType.CatmullRom, PathMode.Full3D, 10, null).SetDelay(42)
-    .SetLookAt(0.001f, default(Vector3?), default(Vector3?)).SetAutoKill(true)
+    pathTween = transform.DOPath (waypoints, 39.5f, PathType.CatmullRom, PathMode.Full3D, 10).SetDelay(42)
+    .SetLookAt(0.001f).SetAutoKill(true)
     .OnComplete (endFunction0);
     pathTween.id = "truckPathTween";
   }

@@ -22,13 +22,13 @@ public class UIBlastRadius : MonoBehaviour {
   public void Reset() {
     mc.setAnimationWrapMode(GAFWrapMode.Once);
     // Frame 1 is the first frame; the renderer is hidden so the reset clip is not shown.
-    mc.gotoAndStop ((uint)1);
+    mc.gotoAndStop (1);
     BlastRadius.GetComponent<MeshRenderer>().enabled = false;
   }
 
   public void PlayAnimation() {
     BlastRadius.GetComponent<MeshRenderer>().enabled = true;
-    mc.gotoAndPlay ((uint)1);
+    mc.gotoAndPlay (1);
   }
 
 	// Update is called once per frame

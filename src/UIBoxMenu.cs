@@ -38,10 +38,10 @@ public class UIBoxMenu : MonoBehaviour {
     UIOwner.GetComponent<UIDriver>().Enable();
 
     // Tweenline
-		UILaw.transform.DOScale(0.34f, 0.3f).SetDelay(0.1f).OnPlay(new TweenCallback(PlayUIBeep13D));
-    UIAsimov.transform.DOScale(0.34f, 0.3f).SetDelay(0.4f).OnPlay(new TweenCallback(PlayUIBeep23D));
-    UIInsurance.transform.DOScale(0.34f, 0.3f).SetDelay(0.7f).OnPlay(new TweenCallback(PlayUIBeep33D));
-    UIOwner.transform.DOScale(0.34f, 0.3f).SetDelay(1f).OnPlay(new TweenCallback(PlayUIBeep43D));
+		UILaw.transform.DOScale(0.34f, 0.3f).SetDelay(0.1f).OnPlay(PlayUIBeep13D);
+    UIAsimov.transform.DOScale(0.34f, 0.3f).SetDelay(0.4f).OnPlay(PlayUIBeep23D);
+    UIInsurance.transform.DOScale(0.34f, 0.3f).SetDelay(0.7f).OnPlay(PlayUIBeep33D);
+    UIOwner.transform.DOScale(0.34f, 0.3f).SetDelay(1f).OnPlay(PlayUIBeep43D);
 
   }
 
@@ -202,7 +202,7 @@ public class UIBoxMenu : MonoBehaviour {
   /// after a 1.4 s delay, so it cannot be triggered while the charts are still coming in.
   /// </summary>
   private void ShowDataVizBars(){
-    TextWho.transform.DOScale(new Vector3(0.0f, 0.0f, 0.0f), 0.6f).SetEase(Ease.InSine).OnComplete(new TweenCallback(DisableTextWho));
+    TextWho.transform.DOScale(new Vector3(0.0f, 0.0f, 0.0f), 0.6f).SetEase(Ease.InSine).OnComplete(DisableTextWho);
     // Scale is set to zero before SetActive so the object never shows for a frame at full size.
     UIRestart.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);
     UIRestart.SetActive(true);
@@ -223,34 +223,34 @@ public class UIBoxMenu : MonoBehaviour {
   private void HideUIBoxMenu(int selectedIndex) {
     switch (selectedIndex) {
         case 0:
-          UILaw.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(1f).OnComplete(new TweenCallback(disableUI));
+          UILaw.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(1f).OnComplete(disableUI);
           UIAsimov.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.1f);
           UIInsurance.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.2f);
           UIOwner.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.3f);
           break;
         case 1:
           UILaw.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.1f);
-          UIAsimov.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(1f).OnComplete(new TweenCallback(disableUI));
+          UIAsimov.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(1f).OnComplete(disableUI);
           UIInsurance.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.2f);
           UIOwner.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.3f);
           break;
         case 2:
           UILaw.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.1f);
           UIAsimov.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.2f);
-          UIInsurance.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(1f).OnComplete(new TweenCallback(disableUI));
+          UIInsurance.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(1f).OnComplete(disableUI);
           UIOwner.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.3f);
           break;
         case 3:
           UILaw.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.1f);
           UIAsimov.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.2f);
           UIInsurance.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.3f);
-          UIOwner.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(1f).OnComplete(new TweenCallback(disableUI));
+          UIOwner.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(1f).OnComplete(disableUI);
           break;
         default:
           UILaw.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.1f);
           UIAsimov.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.2f);
           UIInsurance.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.3f);
-          UIOwner.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.4f).OnComplete(new TweenCallback(disableUI));
+          UIOwner.transform.DOLocalMoveY(-1.0f, 0.3f).SetEase(Ease.InSine).SetDelay(0.4f).OnComplete(disableUI);
           break;
     }
   }

@@ -48,9 +48,9 @@ public class UICarMenu : MonoBehaviour
     UICliff.GetComponent<UICliff>().Enable();
 
     // Tweenline
-		UIFamily.transform.DOScale(0.34f, 0.3f).SetDelay(0.1f).OnPlay(new TweenCallback(PlayUIBeep13D));
-    UITruck.transform.DOScale(0.34f, 0.3f).SetDelay(0.4f).OnPlay(new TweenCallback(PlayUIBeep23D));
-    UICliff.transform.DOScale(0.34f, 0.3f).SetDelay(0.7f).OnPlay(new TweenCallback(PlayUIBeep33D));
+		UIFamily.transform.DOScale(0.34f, 0.3f).SetDelay(0.1f).OnPlay(PlayUIBeep13D);
+    UITruck.transform.DOScale(0.34f, 0.3f).SetDelay(0.4f).OnPlay(PlayUIBeep23D);
+    UICliff.transform.DOScale(0.34f, 0.3f).SetDelay(0.7f).OnPlay(PlayUIBeep33D);
 
     // The countdown starts with the menu, so a visitor who never looks still gets a default
     // outcome.
@@ -227,7 +227,7 @@ public class UICarMenu : MonoBehaviour
     UINetwork.transform.localScale = Vector3.zero;
     UINetwork.GetComponent<UICliff>().Enable();
     UINetwork.transform.DOScale(0.34f, 0.3f)
-      .SetDelay(0).OnPlay(new TweenCallback(PlayUIBeep43D));
+      .SetDelay(0).OnPlay(PlayUIBeep43D);
     RestartNetworkCountdown ();
   }
 

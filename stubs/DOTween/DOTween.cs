@@ -42,7 +42,7 @@ namespace DG.Tweening {
     public Tween SetEase(Ease ease) { this.ease = ease; return this; }
 
     /// <summary>On a path, faces the point lookAhead (a fraction of the path) further along.</summary>
-    public Tween SetLookAt(float lookAhead, Vector3? forwardDirection = null, Vector3? up = null) {
+    public Tween SetLookAt(float lookAhead) {
       this.lookAhead = lookAhead;
       return this;
     }
@@ -151,7 +151,7 @@ namespace DG.Tweening {
 
     /// <summary>Catmull-Rom through the current position and the waypoints, at even speed along the
     /// curve as measured with resolution points a segment.</summary>
-    public static Tween DOPath(this Transform target, Vector3[] path, float duration, PathType pathType, PathMode pathMode, int resolution, Color? gizmoColor = null) {
+    public static Tween DOPath(this Transform target, Vector3[] path, float duration, PathType pathType, PathMode pathMode, int resolution) {
       return new Tween(duration, tween => {
         Vector3[] points = new[] { target.position }.Concat(path).ToArray();
         List<Vector3> curve = new List<Vector3> { points[0] };
