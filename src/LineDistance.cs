@@ -58,9 +58,9 @@ public class LineDistance : MonoBehaviour {
             float m = Mathf.Lerp(0f, distance, 0.33f);
             // The point sits m metres from originLine toward destinationLine; at distance 12 that
             // is about 3.96 m along.
-            Vector3 directionDrone = m * Vector3.Normalize(destinationLine - originLine) + originLine;
+            Vector3 pointOnLine = m * Vector3.Normalize(destinationLine - originLine) + originLine;
 
-            textDistance.transform.position = directionDrone + textOffset;
+            textDistance.transform.position = pointOnLine + textOffset;
             textDistance.transform.LookAt(originLine);            
             // LookAt points the mesh's forward axis at the origin, so this half turn flips the
             // text to read the right way from that side.

@@ -22,13 +22,13 @@ public class RandomColor : MonoBehaviour {
 		float g = baseColor.g;
 		float b = baseColor.b;
 		float a = baseColor.a;
-		float radomR = r + Random.Range(-0.5f*rangeR,0.5f*rangeR);
-		float radomG = g + Random.Range(-0.5f*rangeG,0.5f*rangeG);
-		float radomB = b + Random.Range(-0.5f*rangeB,0.5f*rangeB);
-		float radomA = a + Random.Range(-0.5f*rangeA,0.5f*rangeA);
+		float randomR = r + Random.Range(-0.5f*rangeR,0.5f*rangeR);
+		float randomG = g + Random.Range(-0.5f*rangeG,0.5f*rangeG);
+		float randomB = b + Random.Range(-0.5f*rangeB,0.5f*rangeB);
+		float randomA = a + Random.Range(-0.5f*rangeA,0.5f*rangeA);
 
 		// Channels are not clamped, so values can leave 0..1 when base plus offset crosses it.
-		randomColor = new Color(radomR, radomG, radomB, radomA);
+		randomColor = new Color(randomR, randomG, randomB, randomA);
 
 		// material creates a per-object copy so instances do not share one colour.
 		rend.material.color = randomColor;

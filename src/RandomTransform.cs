@@ -17,15 +17,15 @@ public class RandomTransform : MonoBehaviour {
 	void Awake () {
 		Renderer rend = GetComponent<MeshRenderer>();
 
-		float a = transform.localScale.x;
-		float b = transform.localScale.y;
-		float c = transform.localScale.z;
+		float scaleX = transform.localScale.x;
+		float scaleY = transform.localScale.y;
+		float scaleZ = transform.localScale.z;
 		// Range is the full width: a range of 1 on scale 2 gives 1.5 to 2.5; large ranges can make
 		// scale zero or negative.
-		float radomScaleX = a + Random.Range(-0.5f*rangeScaleX,0.5f*rangeScaleX);
-		float radomScaleY = b + Random.Range(-0.5f*rangeScaleY,0.5f*rangeScaleY);
-		float radomScaleZ = c + Random.Range(-0.5f*rangeScaleZ,0.5f*rangeScaleZ);
-    transform.localScale = new Vector3(radomScaleX,radomScaleY,radomScaleZ);
+		float randomScaleX = scaleX + Random.Range(-0.5f*rangeScaleX,0.5f*rangeScaleX);
+		float randomScaleY = scaleY + Random.Range(-0.5f*rangeScaleY,0.5f*rangeScaleY);
+		float randomScaleZ = scaleZ + Random.Range(-0.5f*rangeScaleZ,0.5f*rangeScaleZ);
+    transform.localScale = new Vector3(randomScaleX,randomScaleY,randomScaleZ);
 
 		Vector3 euler = transform.eulerAngles;
 		// Replaces the rotation rather than adding to it, so the placed rotation is discarded.
