@@ -47,7 +47,7 @@ public class MoveNPC1 : MonoBehaviour {
   int jitterFrequency = 8;
   int jitterCounter;
 
-  Vector3 ptAOffset = new Vector3(-0,1.5f,-1.5f);
+  Vector3 ptAOffset = new Vector3(0,1.5f,-1.5f);
   Vector3 ptBOffset = new Vector3(0,1.5f,0);
   Vector3 labelSpeedOffset = new Vector3(0,0,0);
 
@@ -84,7 +84,7 @@ public class MoveNPC1 : MonoBehaviour {
     textSpeed.fontSize = 100;
     textSpeed.transform.localScale = new Vector3(textScale,textScale,textScale);
     textSpeed.text = "0";
-    textSpeed.transform.localPosition = new Vector3(-0,-.12f,0);
+    textSpeed.transform.localPosition = new Vector3(0,-.12f,0);
 
     SpeedLabel.transform.localScale = new Vector3(labelScale,labelScale,labelScale);
     SpeedLabel.transform.localPosition = ptAOffset;
@@ -115,7 +115,7 @@ public class MoveNPC1 : MonoBehaviour {
     // Each Kill stops a pending hide, including its delayed deactivate, so a quick re-gaze does
     // not switch the UI off.
     speedTween.Kill();
-    speedTween = SpeedLabel.transform.DOScale (1, 0.3f);
+    speedTween = SpeedLabel.transform.DOScale (labelScale, 0.3f);
     speedTween.SetEase(Ease.OutSine);
 
     dashboardTween.Kill();
